@@ -1,0 +1,68 @@
+// Stand-in for BepInEx, the plug-in loader: not the real library, only what BanditEncore calls.
+using System;
+using System.Reflection;
+
+namespace BepInEx
+{
+    [AttributeUsage(AttributeTargets.Class)]
+    public class BepInPlugin : Attribute
+    {
+        public string Name { get; }
+
+        public BepInPlugin(string GUID, string Name, string Version)
+        {
+            this.Name = Name;
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public class BepInDependency : Attribute
+    {
+        public BepInDependency(string DependencyGUID)
+        {
+        }
+    }
+
+    public abstract class BaseUnityPlugin : UnityEngine.MonoBehaviour
+    {
+        protected Logging.ManualLogSource Logger { get; }
+
+        protected BaseUnityPlugin()
+        {
+            Logger = new Logging.ManualLogSource(GetType().GetCustomAttribute<BepInPlugin>().Name);
+        }
+    }
+}
+
+namespace BepInEx.Logging
+{
+    /// <summary>
+    /// Writes each entry to the console as "[Level: Source] message".
+    /// </summary>
+    public class ManualLogSource
+    {
+        private readonly string sourceName;
+
+        public ManualLogSource(string sourceName)
+        {
+            this.sourceName = sourceName;
+        }
+
+        private void Log(string level, object data)
+        {
+            Console.WriteLine($"[{level}: {sourceName}] {data}");
+        }
+
+        public void LogDebug(object data) => Log("Debug", data);
+
+        public void LogInfo(object data) => Log("Info", data);
+
+        public void LogMessage(object data) => Log("Message", data);
+
+        public void LogWarning(object data) => Log("Warning", data);
+
+        public void LogError(object data) => Log("Error", data);
+
+        public void LogFatal(object data) => Log("Fatal", data);
+    }
+}
