@@ -9,16 +9,16 @@ namespace BepInEx
     {
         public string Name { get; }
 
-        public BepInPlugin(string GUID, string Name, string Version)
+        public BepInPlugin(string guid, string name, string version)
         {
-            this.Name = Name;
+            Name = name;
         }
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public class BepInDependency : Attribute
     {
-        public BepInDependency(string DependencyGUID)
+        public BepInDependency(string guid)
         {
         }
     }
