@@ -4,7 +4,6 @@ using System.Reflection;
 
 namespace BepInEx
 {
-    [AttributeUsage(AttributeTargets.Class)]
     public class BepInPlugin : Attribute
     {
         public string Name { get; }
