@@ -5,7 +5,6 @@ using RoR2;
 using RoR2.Skills;
 using UnityEngine;
 using UnityEngine.AddressableAssets;
-using UnityEngine.ResourceManagement.AsyncOperations;
 
 namespace BanditEncore
 {
@@ -26,11 +25,9 @@ namespace BanditEncore
         public void Awake()
         {
             Log.Init(Logger);
-            const string bandit = "RoR2/Base/Bandit2/Bandit2Body.prefab";
-            AsyncOperationHandle<GameObject> bandit2BodyAsyncOperationHandle = Addressables.LoadAssetAsync<GameObject>(bandit);
             // WaitForCompletion blocks Awake until the prefab is loaded, so the shared skill
             // family can be edited synchronously.
-            SkillFamily specialSkills = bandit2BodyAsyncOperationHandle.WaitForCompletion().GetComponent<SkillLocator>().special.skillFamily;
+            SkillFamily specialSkills = Addressables.LoadAssetAsync<GameObject>("RoR2/Base/Bandit2/Bandit2Body.prefab").WaitForCompletion().GetComponent<SkillLocator>().special.skillFamily;
             SkillDef revolverSkillDef = FindSkill(specialSkills, typeof(EntityStates.Bandit2.Weapon.PrepSidearmSkullRevolver));
             if (revolverSkillDef == null)
             {
