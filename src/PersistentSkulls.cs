@@ -59,8 +59,8 @@ namespace BanditEncore
             }
             // Adds only the missing stacks; if the body already has as many or more, the loop adds
             // none.
-            int skullCount = skullTracker.skullCount - body.GetBuffCount(RoR2Content.Buffs.BanditSkull);
-            for (int i = 0; i < skullCount; i++)
+            int missingSkullCount = skullTracker.skullCount - body.GetBuffCount(RoR2Content.Buffs.BanditSkull);
+            for (int i = 0; i < missingSkullCount; i++)
             {
                 body.AddBuff(RoR2Content.Buffs.BanditSkull);
             }
